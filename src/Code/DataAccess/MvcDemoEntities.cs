@@ -1,6 +1,12 @@
 using System.Data.EntityClient;
+using System.Data.Metadata.Edm;
 using System.Data.Objects;
 using System.Data.Objects.DataClasses;
+using HelloWorld.Code.DataAccess;
+
+[assembly: EdmSchemaAttribute()]
+[assembly: EdmRelationshipAttribute("MvcDemoModel", "FK_Messages_ContactReasons", "ContactReason", RelationshipMultiplicity.One, typeof(ContactReason), "Messages", RelationshipMultiplicity.Many, typeof(Message), true)]
+[assembly: EdmRelationshipAttribute("MvcDemoModel", "FK_Users_UserRoles", "UserRole", RelationshipMultiplicity.One, typeof(UserRole), "Users", RelationshipMultiplicity.Many, typeof(User), true)]
 
 namespace HelloWorld.Code.DataAccess
 {

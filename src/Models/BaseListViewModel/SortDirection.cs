@@ -1,0 +1,8 @@
+namespace HelloWorld.Models.BaseListViewModel
+{
+    public enum SortDirection
+    {
+        Asc,
+        Desc
+    }
+}
