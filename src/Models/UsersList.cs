@@ -61,8 +61,8 @@ namespace HelloWorld.Models
             if (!string.IsNullOrEmpty(Username))
                 users = users.Where(u => u.Username.Contains(Username));
 
-            users = (SortDirection == SortDirection.Asc) ? users.OrderBy(SortColumns[SortColumn]).ThenBy(u => u.UserId) : users.OrderByDescending(SortColumns[SortColumn]).ThenBy(u => u.UserId);
-            Users = users.ToPagedList(page, PageSize);
+            IOrderedQueryable<User> sorted = (SortDirection == SortDirection.Asc) ? users.OrderBy(SortColumns[SortColumn]) : users.OrderByDescending(SortColumns[SortColumn]);
+            Users = sorted.ThenBy(u => u.UserId).ToPagedList(page, PageSize);
             CurrentPageNumber = Users.CurrentPageNumber;
         }
     }
