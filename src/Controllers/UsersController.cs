@@ -75,7 +75,11 @@ namespace HelloWorld.Controllers
         public ActionResult Edit(int id = 0)
         {
             ViewBag.IsNewUser = false;
-            var model = new UnitOfWork().GetUserRepository.GetById(id);
+            User model;
+            using (var uoW = new UnitOfWork())
+            {
+                model = uoW.GetUserRepository.GetById(id);
+            }
             if (model == null)
             {
                 ViewBag.Error = "User not found";
